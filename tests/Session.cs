@@ -34,6 +34,24 @@ public class Session
         });
     }
 
+    /// <summary>From the splash through the main menu to the level select, with that mode and bus.</summary>
+    public string ToLevelSelect(string mode, string bus)
+    {
+        return Do("wait 7", "tap OnPlayGame", "tap " + mode, "tap " + bus);
+    }
+
+    /// <summary>Drives to the pickup stop, lets them board, drives to the drop stop and lets them out.</summary>
+    public string Deliver()
+    {
+        return Do("drive busstopick", "wait 9", "drive busstopdrop", "wait 7");
+    }
+
+    /// <summary>The top-level objects on show, e.g. "Main_Menu MainScreen".</summary>
+    public static string Shown()
+    {
+        return string.Join(" ", Engine.objects.Where(o => o.transform.parent == null && o.activeSelf).Select(o => o.name));
+    }
+
     /// <summary>The active object of that name.</summary>
     public static GameObject Find(string name)
     {
