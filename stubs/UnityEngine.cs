@@ -629,7 +629,7 @@ public static class Engine
     }
 
     /// <summary>An exception in a script is logged and the frame goes on, as in the engine.</summary>
-    public static void Run(Action action)
+    internal static void Run(Action action)
     {
         try
         {
@@ -648,8 +648,6 @@ public static class Time
     public static float timeScale = 1;
 
     public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-
-    public static float time { get { return (float)Engine.clock; } }
 }
 
 public static class Application
