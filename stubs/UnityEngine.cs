@@ -411,9 +411,9 @@ public static class Engine
     public static string Describe(GameObject gameObject)
     {
         var parts = new List<string> { gameObject.name + " " + gameObject.transform.position };
-        Vector3 forward = gameObject.transform.rotation * Vector3.forward;
         if (gameObject.transform.rotation != Quaternion.identity)
         {
+            Vector3 forward = gameObject.transform.rotation * Vector3.forward;
             parts.Add("facing " + Math.Round(Math.Atan2(forward.x, forward.z) * 180 / Math.PI) + "°");
         }
         parts.AddRange(gameObject.components.Select(c => c.Shows()).Where(s => !string.IsNullOrEmpty(s)));
@@ -562,23 +562,26 @@ public static class Engine
 
     static bool Touch(Collider a, Collider b)
     {
-        for (Transform t = a.transform; t != null; t = t.parent)
+        if (Within(a.transform, b.transform) || Within(b.transform, a.transform))
         {
-            if (t == b.transform)
-            {
-                return false;
-            }
-        }
-        for (Transform t = b.transform; t != null; t = t.parent)
-        {
-            if (t == a.transform)
-            {
-                return false;
-            }
+            return false;
         }
         Vector3 apart = a.transform.position - b.transform.position;
         Vector3 reach = (a.size + b.size) * 0.5f;
         return Math.Abs(apart.x) < reach.x && Math.Abs(apart.y) < reach.y && Math.Abs(apart.z) < reach.z;
+    }
+
+    /// <summary>Whether the transform is the ancestor or one of its descendants.</summary>
+    static bool Within(Transform transform, Transform ancestor)
+    {
+        for (Transform t = transform; t != null; t = t.parent)
+        {
+            if (t == ancestor)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>Goes to every MonoBehaviour of both objects, disabled ones too.</summary>
