@@ -51,8 +51,7 @@ public class BusController : MonoBehaviour
         // throws.
         busPosition = GameObject.FindGameObjectWithTag("busposition");
         transform.position = busPosition.transform.position;
-        Quaternion eulerAngles = busPosition.transform.rotation ;
-        transform.rotation = eulerAngles;
+        transform.rotation = busPosition.transform.rotation;
         // Taken once at Start, so the pickup only counts civilians that exist when the bus spawns.
         citizen = GameObject.FindGameObjectsWithTag("civilian");
         LevelLoaded = true;

@@ -65,7 +65,7 @@ public class CameraLooking : MonoBehaviour
             else
             {
                 _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward,
-                    (new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z) - _myTransform.position).normalized);
+                    (target.transform.position - _myTransform.position).normalized);
 
                 float dist = Vector3.Distance(target.transform.position, _myTransform.position);
 
