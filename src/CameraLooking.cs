@@ -8,7 +8,7 @@ using System.Collections;
 public class CameraLooking : MonoBehaviour
 {
 
-    GameObject TagettoMove;
+    GameObject targetToMove;
     public float damping = 6f;
     public bool smooth = true;
     
@@ -23,10 +23,10 @@ public class CameraLooking : MonoBehaviour
     void OnEnable()
     {
         target = GameObject.FindGameObjectWithTag("busdoor");
-        TagettoMove = GameObject.FindGameObjectWithTag("cameravwpass");
+        targetToMove = GameObject.FindGameObjectWithTag("cameravwpass");
         // Lerp starts from the camera's position at enable time, so the path is a straight line
         // from wherever the vehicle camera was.
-        StartCoroutine(MoveObject(transform, transform.position, TagettoMove.transform.position, 2.5f));
+        StartCoroutine(MoveObject(transform, transform.position, targetToMove.transform.position, 2.5f));
     }
 
     void Awake()

@@ -142,7 +142,7 @@ SelectLEvel.SetActive (true);
 	public void LevelTwo()
 	{
 
-		StartCoroutine (LoadLevelTWO ());
+		StartCoroutine (LoadLevelTwo ());
 
 
 		LevelNo = 2;
@@ -404,7 +404,7 @@ SelectLEvel.SetActive (true);
 
 	}
 
-	IEnumerator LoadLevelTWO() {
+	IEnumerator LoadLevelTwo() {
 
 		LoadingScreen.SetActive (true);
 		yield return new WaitForSeconds (0.5f);

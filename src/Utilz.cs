@@ -33,11 +33,11 @@ public class Utilz {
 
 	public static string serializeObjPrefs = "GamesData";
 
-	public static void SerializeObject(UsersData subReq) {
+	public static void SerializeObject(UsersData data) {
 		XmlSerializer xmlSerializer = new XmlSerializer(typeof(UsersData));
 		StringWriter textWriter = new StringWriter ();
 		XmlWriter xmlWriter = XmlWriter.Create (textWriter);
-		xmlSerializer.Serialize (xmlWriter, subReq);
+		xmlSerializer.Serialize (xmlWriter, data);
 
 		string xmlString = textWriter.ToString ();
 		PlayerPrefs.SetString (serializeObjPrefs, xmlString);

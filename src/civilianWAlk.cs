@@ -8,7 +8,7 @@ using System.Collections;
 public class civilianWAlk : MonoBehaviour {
 
 	private Animator anim;
-	private GameObject targetPosMEtro;
+	private GameObject busDoor;
 	public  Transform targetPos;
 	EVP.VehicleManager inss;
 
@@ -24,14 +24,14 @@ public class civilianWAlk : MonoBehaviour {
 	
 	void OnEnable () {
 		// Takes the first object tagged "busdoor". With none, the position lookup below throws.
-		targetPosMEtro = GameObject.FindGameObjectWithTag ("busdoor");
+		busDoor = GameObject.FindGameObjectWithTag ("busdoor");
 
 		// A trigger collider lets the walker pass through the bus without a physics push.
 		gameObject.GetComponent<Collider> ().isTrigger = true;
 		anim = GetComponent<Animator> ();
 		anim.SetBool ("walk", true);
 
-		StartCoroutine (MoveObject (this.transform, transform.position, targetPosMEtro.transform.position, smoothness));
+		StartCoroutine (MoveObject (this.transform, transform.position, busDoor.transform.position, smoothness));
 	}
 
 
